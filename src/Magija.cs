@@ -86,7 +86,7 @@ public class Magija : MonoBehaviour {
 		UIdead.SetActive (true);
 	}
 
-    void MessageButtonAction()
+    public void MessageButtonAction()
     {
 		Application.OpenURL(UpdSource);
 		IsejimoMyg.SetActive (true);
@@ -96,10 +96,10 @@ public class Magija : MonoBehaviour {
 	}
 	/// <summary>
 	/// Called every 3 seconds once play starts; speed may overshoot the max by one increment before
-	/// clamping, e.g. 14.8 + 0.4 = 15.2, then set to 15.
+	/// clamping, e.g. 14.8 + 0.4 = 15.2, then set to 15, where it stays.
 	/// </summary>
 	void bangosgr () {
-		if (lavaosgreitis > lavaosgreitisMax) {
+		if (lavaosgreitis >= lavaosgreitisMax) {
 			lavaosgreitis = lavaosgreitisMax;
 		} else {
 			lavaosgreitis += lavaosgreitisInc;
