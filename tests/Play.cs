@@ -16,6 +16,12 @@ static class Play {
 	/// <summary>Loads scene 0 with the operator's settings given as key=value lines (none: no
 	/// settings file).</summary>
 	public static void Start (bool reverseMode, params string[] settings) {
+		// The last test's scene settles first: a pending load, then the remote update it asked for.
+		PlayerPrefs.DeleteAll ();
+		if (PlayerLoop.BuildScene != null) {
+			PlayerLoop.RunFrame ();
+			PlayerLoop.RunFrame ();
+		}
 		PlayerPrefs.DeleteAll ();
 		UnityEngine.Random.InitState (1);
 		Magija.adsvar = 1;
@@ -34,13 +40,20 @@ static class Play {
 
 	/// <summary>Types the commands; returns what the example printed beside the screen.</summary>
 	public static string Do (params string[] commands) {
+		return Output (() => {
+			foreach (string command in commands) {
+				Console.WriteLine (Game.Execute (command));
+			}
+		});
+	}
+
+	/// <summary>What the action printed.</summary>
+	public static string Output (Action action) {
 		var output = new StringWriter ();
 		TextWriter console = Console.Out;
 		Console.SetOut (output);
 		try {
-			foreach (string command in commands) {
-				output.WriteLine (Game.Execute (command));
-			}
+			action ();
 		} finally {
 			Console.SetOut (console);
 		}
