@@ -149,7 +149,8 @@ public static class Game {
 	public static string Screen () {
 		Magija magija = Magija;
 		var screen = new StringBuilder ();
-		screen.Append (FormattableString.Invariant ($"view at {CameraY:0.0}; tiles, lowest first:"));
+		bool turned = (Camera.main.transform.rotation * Vector3.up).y < 0;
+		screen.Append (FormattableString.Invariant ($"view at {CameraY:0.0}{(turned ? ", turned 180 degrees" : "")}; tiles, lowest first:"));
 		foreach (Magijosburtai tile in Object.FindObjectsOfType<Magijosburtai> ().Where (OnScreen).OrderBy (t => t.transform.position.y)) {
 			Transform placed = tile.isThisAlongTile ? tile.transform.parent : tile.transform;
 			int lane = Array.IndexOf (magija.kurlavaperx, placed.localPosition.x);

@@ -19,7 +19,7 @@ namespace UnityEngine {
 			foreach (var pair in copies.Where (p => p.Key is Component)) {
 				for (Type type = pair.Key.GetType (); type != typeof (Component); type = type.BaseType) {
 					foreach (FieldInfo field in type.GetFields (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-						if ((field.Attributes & FieldAttributes.NotSerialized) != 0) {
+						if (field.IsDefined (typeof (NonSerializedAttribute), false)) {
 							continue;
 						}
 						object value = field.GetValue (pair.Key);
