@@ -116,8 +116,6 @@ public class Magija : MonoBehaviour {
 		LoadSettings ();
 
 		RemoteSettings.Updated += HandleRemoteUpdate;
-		// HandleRemoteUpdate is never unsubscribed, so a scene reload adds another handler while
-		// the old object's subscription stays.
 		RemoteSettings.ForceUpdate ();
 
 		MusicPlayer.GetComponent<AudioSource> ().volume = 0;
@@ -142,6 +140,10 @@ public class Magija : MonoBehaviour {
 		for (int i = 1; i < 6; i++) {
 			CreateTheTiles ();
 		}
+	}
+	// A scene reload destroys this object; its handler goes with it.
+	void OnDestroy () {
+		RemoteSettings.Updated -= HandleRemoteUpdate;
 	}
 	public void StartOver () {
 		// The ad counter lives in a static field, so it survives the scene reload. An ad shows

@@ -21,7 +21,8 @@ public class SettingsTests {
 		Assert.Equal (4, Magija.AdInt);
 		Assert.True (Play.Magija.MessageBoard.activeSelf);
 		Assert.False (Play.Magija.MultipleSongsMode);
-		Play.Do ("wait 0");
+		// Only the loaded scene's Magija takes the update: the last scene's handler went with it.
+		Assert.Single (Play.Do ("wait 0").Split ('\n'), line => line.StartsWith ("AdOn: "));
 		Assert.Equal (7.2f, Play.Magija.lavaosgreitis);
 		Assert.False (Magija.AdOn);
 		Assert.Equal (2, Magija.AdInt);

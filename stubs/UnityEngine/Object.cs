@@ -45,6 +45,8 @@ namespace UnityEngine {
 			return copy;
 		}
 
+		/// <summary>Takes the object and its children out of the scene, calling OnDestroy on their
+		/// behaviours that have started.</summary>
 		public static void Destroy (GameObject obj) {
 			if (obj.destroyed) {
 				return;
@@ -53,6 +55,9 @@ namespace UnityEngine {
 			foreach (GameObject o in obj.transform.Tree ()) {
 				o.destroyed = true;
 				PlayerLoop.objects.Remove (o);
+				foreach (MonoBehaviour behaviour in o.components.OfType<MonoBehaviour> ().Where (b => b.started)) {
+					PlayerLoop.Call (behaviour, "OnDestroy");
+				}
 			}
 		}
 

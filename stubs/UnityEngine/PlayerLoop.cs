@@ -67,7 +67,7 @@ namespace UnityEngine {
 			return behaviour.enabled && behaviour.gameObject.activeInHierarchy;
 		}
 
-		static void Call (MonoBehaviour behaviour, string method) {
+		internal static void Call (MonoBehaviour behaviour, string method) {
 			behaviour.GetType ().GetMethod (method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes)?.Invoke (behaviour, null);
 		}
 
