@@ -23,14 +23,14 @@ public class Magija : MonoBehaviour {
 	public static float adsvar = 1;
 	public Text kieklavos;
 	public static int lavosvnt;
-	int l = 1;
+	int lane = 1;
 	int kurlastlavapos;
 	public GameObject textaskurprdz;
 	float randomForTile;
 	public Text deathtext;
 	public Text deathcbesttext;
-	bool lava1;
-	bool lava2;
+	bool deadSoundPlayed;
+	bool runStarted;
 	public GameObject UIdead;
 	public GameObject zaidimometui;
 	public AudioClip deadsound;
@@ -55,9 +55,9 @@ public class Magija : MonoBehaviour {
 	/// kurlavaperx must hold at least four x positions.
 	/// </summary>
 	void CreateTheTiles () {
-		kurlastlavapos = l;
-		while (l == kurlastlavapos) {
-			l = UnityEngine.Random.Range (0, 4);
+		kurlastlavapos = lane;
+		while (lane == kurlastlavapos) {
+			lane = UnityEngine.Random.Range (0, 4);
 		}		
 		// Range(0, 100) with int arguments yields 0 to 99, so values 0 through 8 give a long tile
 		// about 9% of the time.
@@ -70,15 +70,15 @@ public class Magija : MonoBehaviour {
 		if (randomForTile <= 8) {
 			lavapoz += 132.984f;
 			lavapoz += 126.984f;
-			GameObject lava20 = Instantiate (lavalong);
-			lava20.GetComponent<RectTransform> ().anchoredPosition = new Vector3 (kurlavaperx [l], lavapoz, transform.position.z);
-			lava20.transform.SetParent (UI.transform, false);
+			GameObject tile = Instantiate (lavalong);
+			tile.GetComponent<RectTransform> ().anchoredPosition = new Vector3 (kurlavaperx [lane], lavapoz, transform.position.z);
+			tile.transform.SetParent (UI.transform, false);
 			lavapoz += 120.984f;
 		} else {
 			lavapoz += 137.26f;
-			GameObject lava20 = Instantiate (lava);
-			lava20.GetComponent<RectTransform> ().anchoredPosition = new Vector3 (kurlavaperx [l], lavapoz, transform.position.z);
-			lava20.transform.SetParent (UI.transform, false);
+			GameObject tile = Instantiate (lava);
+			tile.GetComponent<RectTransform> ().anchoredPosition = new Vector3 (kurlavaperx [lane], lavapoz, transform.position.z);
+			tile.transform.SetParent (UI.transform, false);
 		}
 	}
 
@@ -161,14 +161,14 @@ public class Magija : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		kieklavos.text = "" + lavosvnt;
-		// Runs every frame after death; lava1 guards the sound so it plays once, but Invoke is
-		// requested again each frame.
+		// Runs every frame after death; deadSoundPlayed guards the sound so it plays once, but
+		// Invoke is requested again each frame.
 		if (arjaulavabaiges == true) {
 			UI.GetComponent<CanvasGroup> ().blocksRaycasts = false;
 			Invoke ("Activatecanvas", 1f);
 			zaidimometui.SetActive (false);
-			if (lava1 == false) {
-				lava1 = true;
+			if (deadSoundPlayed == false) {
+				deadSoundPlayed = true;
 				MusicPlayer.GetComponent<AudioSource> ().Stop ();
 				GetComponent<AudioSource> ().PlayOneShot (deadsound);
 			}
@@ -185,10 +185,10 @@ public class Magija : MonoBehaviour {
 		}
 		if (arjaulava == true) {
 			MusicPlayer.GetComponent<AudioSource> ().volume = Mathf.Lerp (MusicPlayer.GetComponent<AudioSource> ().volume, 1, 0.04f);
-			// lava2 makes the speed timer and music start happen only on the first frame after the
-			// first tap.
-			if (lava2 == false) {
-				lava2 = true;
+			// runStarted makes the speed timer and music start happen only on the first frame after
+			// the first tap.
+			if (runStarted == false) {
+				runStarted = true;
 				InvokeRepeating ("bangosgr", 0f, 3f);
 				MusicPlayer.GetComponent<AudioSource> ().time = startmusicat;
 				MusicPlayer.GetComponent<AudioSource> ().Play ();
