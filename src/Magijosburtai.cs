@@ -6,8 +6,8 @@ using UnityEngine.UI;
 /// scrolls past unpressed.
 /// </summary>
 public class Magijosburtai : MonoBehaviour {
-	bool magija1;
-	bool magija2;
+	bool endedTheRun;
+	bool scored;
 	public bool isThisAlongTile = false;
 	public GameObject taskaskurmire;
 	public int lavaid = 0;
@@ -36,7 +36,7 @@ public class Magijosburtai : MonoBehaviour {
 			if (LongTileAnimation.GetComponent<RectTransform> ().anchoredPosition.y > -40.7f) {
 				LongTileAnimation.GetComponent<RectTransform> ().anchoredPosition = Vector2.Lerp (LongTileAnimation.GetComponent<RectTransform> ().anchoredPosition, new Vector2 (LongTileAnimation.GetComponent<RectTransform> ().anchoredPosition.x, 19.221f), 0.4f);
 			} else {
-				LongTileAnimation.GetComponent<RectTransform> ().transform.Translate (Vector3.up * Time.deltaTime * LongTileAnimationSpeed);
+				LongTileAnimation.GetComponent<RectTransform> ().Translate (Vector3.up * Time.deltaTime * LongTileAnimationSpeed);
 			}
 		}
 		// Scores once on release by how far the fill got: below -260 gives 1, -260 to -40.7 gives
@@ -65,9 +65,9 @@ public class Magijosburtai : MonoBehaviour {
 		}
 
 		if (arlavanaudojama == false) {
-			// An untouched tile more than 5 units below the camera ends the run; magija1 makes
+			// An untouched tile more than 5 units below the camera ends the run; endedTheRun makes
 			// this fire once.
-			if (taskaskurmire.transform.position.y < Camera.main.transform.position.y - 5 && magija1 == false) {
+			if (taskaskurmire.transform.position.y < Camera.main.transform.position.y - 5 && endedTheRun == false) {
 				Magija.arjaulavabaiges = true;
 				if (isThisAlongTile) {
 					ButtonSprite.GetComponent<Animator> ().enabled = true;
@@ -75,7 +75,7 @@ public class Magijosburtai : MonoBehaviour {
 				} else {
 					GetComponent<Animator> ().SetTrigger ("Pressed");
 				}
-				magija1 = true;
+				endedTheRun = true;
 			}
 		}
 		// The button sprite is destroyed 15 units below the camera to limit live objects.
@@ -93,16 +93,16 @@ public class Magijosburtai : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// magija2 ensures a tile scores at most once even if the handler is called again.
+	/// scored ensures a tile scores at most once even if the handler is called again.
 	/// </summary>
 	public void disablebutton() {
-		if (magija2 == false) {
+		if (scored == false) {
 			if (lavaid > 0) {	
 				Magija.arjaulava = true;
 			}
 			Magija.lavosvnt += 1;
 			GameObject.Find ("TextInGame").GetComponent<Animator> ().SetTrigger ("AnimateTheScore");
-			magija2 = true;
+			scored = true;
 		}
 		GetComponent<Button> ().interactable = false;
 		arlavanaudojama = true;
