@@ -212,17 +212,17 @@ public class Magija : MonoBehaviour {
 	 /// to false before any remote fetch.
 	 /// </summary>
 	 void LoadSettings () {
-		AdOn = PlayerPrefs.GetInt ("AdOn") == 1 ? true : false;
+		AdOn = PlayerPrefs.GetInt ("AdOn") == 1;
 		AdInt = PlayerPrefs.GetInt ("AdInt", AdInt);
-		UpdOn = PlayerPrefs.GetInt ("UpdOn") == 1 ? true : false;
-		UpdOpt = PlayerPrefs.GetInt ("UpdOpt") == 1 ? true : false;
+		UpdOn = PlayerPrefs.GetInt ("UpdOn") == 1;
+		UpdOpt = PlayerPrefs.GetInt ("UpdOpt") == 1;
 		UpdSource = String.IsNullOrEmpty (PlayerPrefs.GetString ("UpdSource")) ? "https://play.google.com" : PlayerPrefs.GetString ("UpdSource");
 		lavaosgreitis = PlayerPrefs.GetFloat ("SpeedIni", lavaosgreitis);
 		lavaosgreitisInc = PlayerPrefs.GetFloat ("SpeedInc", lavaosgreitisInc);
 		lavaosgreitisMax = PlayerPrefs.GetFloat ("SpeedMax", lavaosgreitisMax);
 		PrivacyPolicyUrl = String.IsNullOrEmpty (PlayerPrefs.GetString ("PrivacyPolicyUrl")) ? "https://unity3d.com/legal/privacy-policy" : PlayerPrefs.GetString ("PrivacyPolicyUrl");
 		LckInt = PlayerPrefs.GetInt ("LckInt", LckInt);
-		MultipleSongsModeOn = PlayerPrefs.GetInt ("MultipleSongsModeOn") == 1 ? true : false;
+		MultipleSongsModeOn = PlayerPrefs.GetInt ("MultipleSongsModeOn") == 1;
 		MultipleSongsMode = MultipleSongsModeOn;
 		// Urls[0] must exist and be the privacy link; Start is rerun to rebuild the settings
 		// buttons with the new URL.
