@@ -61,15 +61,15 @@ public class MusicControler : MonoBehaviour {
 		// index 0, the whole name is the title and artist is empty.
 		string songtitle = songname.IndexOf (" - ") <= 0 ? songname : songname.Substring (0, songname.IndexOf (" - ")).Trim ();
 		string artist = songname.IndexOf (" - ") <= 0 ? string.Empty : songname.Substring (songname.IndexOf (" - ") + " - ".Length).Trim ();
-		GameObject songbutton1 = Instantiate (SongButton);
-		songbutton1.transform.parent = Content.transform;
+		GameObject songbutton = Instantiate (SongButton);
+		songbutton.transform.parent = Content.transform;
 
-		songbutton1.GetComponent<RectTransform> ().anchoredPosition = StartingPos.anchoredPosition;
-		songbutton1.GetComponent<RectTransform> ().localScale = StartingPos.localScale;
-		songbutton1.GetComponent<RectTransform> ().anchoredPosition = new Vector2(songbutton1.GetComponent<RectTransform> ().anchoredPosition.x, startingYposition);
-		songbutton1.GetComponent<ButtonScript> ().id = idforthebuttons;
-		songbutton1.GetComponent<ButtonScript> ().SongText.text = songtitle;
-		songbutton1.GetComponent<ButtonScript> ().ArtistText.text = artist;
+		songbutton.GetComponent<RectTransform> ().anchoredPosition = StartingPos.anchoredPosition;
+		songbutton.GetComponent<RectTransform> ().localScale = StartingPos.localScale;
+		songbutton.GetComponent<RectTransform> ().anchoredPosition = new Vector2(songbutton.GetComponent<RectTransform> ().anchoredPosition.x, startingYposition);
+		songbutton.GetComponent<ButtonScript> ().id = idforthebuttons;
+		songbutton.GetComponent<ButtonScript> ().SongText.text = songtitle;
+		songbutton.GetComponent<ButtonScript> ().ArtistText.text = artist;
 		// Each button sits 80 units below the last, and Content grows by the same amount so the
 		// list scrolls.
 		startingYposition -= 80;
@@ -80,16 +80,16 @@ public class MusicControler : MonoBehaviour {
 		string songname = SongsFromLinks [idforthebuttons].name;
 		string songtitle = songname.IndexOf (" - ") <= 0 ? songname : songname.Substring (0, songname.IndexOf (" - ")).Trim ();
 		string artist = songname.IndexOf (" - ") <= 0 ? string.Empty : songname.Substring (songname.IndexOf (" - ") + " - ".Length).Trim ();
-		GameObject songbutton1 = Instantiate (SongButton);
-		songbutton1.transform.parent = Content.transform;
-		songbutton1.GetComponent<RectTransform> ().anchoredPosition = StartingPos.anchoredPosition;
-		songbutton1.GetComponent<RectTransform> ().localScale = StartingPos.localScale;
-		songbutton1.GetComponent<RectTransform> ().anchoredPosition = new Vector2(songbutton1.GetComponent<RectTransform> ().anchoredPosition.x, startingYposition);
+		GameObject songbutton = Instantiate (SongButton);
+		songbutton.transform.parent = Content.transform;
+		songbutton.GetComponent<RectTransform> ().anchoredPosition = StartingPos.anchoredPosition;
+		songbutton.GetComponent<RectTransform> ().localScale = StartingPos.localScale;
+		songbutton.GetComponent<RectTransform> ().anchoredPosition = new Vector2(songbutton.GetComponent<RectTransform> ().anchoredPosition.x, startingYposition);
 		// Offset by Songs.Length so ids from both lists never collide.
-		songbutton1.GetComponent<ButtonScript> ().id = idforthebuttons+Songs.Length;
-		songbutton1.GetComponent<ButtonScript> ().isthisFromLinkList = true;
-		songbutton1.GetComponent<ButtonScript> ().SongText.text = songtitle;
-		songbutton1.GetComponent<ButtonScript> ().ArtistText.text = artist;
+		songbutton.GetComponent<ButtonScript> ().id = idforthebuttons+Songs.Length;
+		songbutton.GetComponent<ButtonScript> ().isthisFromLinkList = true;
+		songbutton.GetComponent<ButtonScript> ().SongText.text = songtitle;
+		songbutton.GetComponent<ButtonScript> ().ArtistText.text = artist;
 		startingYposition -= 80;
 		Content.GetComponent<RectTransform> ().sizeDelta = new Vector2 (Content.GetComponent<RectTransform> ().sizeDelta.x, Content.GetComponent<RectTransform> ().sizeDelta.y + 80);
 	}

@@ -33,13 +33,13 @@ public class Settingscontroler : MonoBehaviour {
 
 
 	void CreateButton (int i) {
-		GameObject songbutton1 = Instantiate (SongButton);
-		songbutton1.transform.parent = Content.transform;
-		songbutton1.GetComponent<RectTransform> ().anchoredPosition = StartingPos.anchoredPosition;
-		songbutton1.GetComponent<RectTransform> ().localScale = StartingPos.localScale;
-		songbutton1.GetComponent<RectTransform> ().anchoredPosition = new Vector2(songbutton1.GetComponent<RectTransform> ().anchoredPosition.x, startingYposition);
-		songbutton1.GetComponent<ButtonsSettingScript> ().url = Urls[i];
-		songbutton1.GetComponent<ButtonsSettingScript> ().Text.text = StringsForLinks [i];
+		GameObject linkbutton = Instantiate (SongButton);
+		linkbutton.transform.parent = Content.transform;
+		linkbutton.GetComponent<RectTransform> ().anchoredPosition = StartingPos.anchoredPosition;
+		linkbutton.GetComponent<RectTransform> ().localScale = StartingPos.localScale;
+		linkbutton.GetComponent<RectTransform> ().anchoredPosition = new Vector2(linkbutton.GetComponent<RectTransform> ().anchoredPosition.x, startingYposition);
+		linkbutton.GetComponent<ButtonsSettingScript> ().url = Urls[i];
+		linkbutton.GetComponent<ButtonsSettingScript> ().Text.text = StringsForLinks [i];
 		// Buttons are stacked 60 units apart, and Content is grown by the same amount.
 		startingYposition -= 60;
 		Content.GetComponent<RectTransform> ().sizeDelta = new Vector2 (Content.GetComponent<RectTransform> ().sizeDelta.x, Content.GetComponent<RectTransform> ().sizeDelta.y + 60);
